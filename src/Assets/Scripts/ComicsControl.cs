@@ -70,3 +70,15 @@ public class ComicsControl : MonoBehaviour
         LoadSceneOverride.LoadScene(ScenesKeeper.instance.Map);
     }
 }
+
+namespace ComicsControl_Support
+{
+    [System.Serializable]
+    public class ComicData
+    {
+        public GameObject[] Pages;
+        public float[] TimersBetweenPages;
+        public GameObject EndImage;
+        public GameObject ComicGO;
+    }
+}

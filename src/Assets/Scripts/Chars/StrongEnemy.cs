@@ -113,7 +113,7 @@ public class StrongEnemy : Person
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.GetComponent<Informator>() != null) { GameSystem.OpenWindow(GameSystem.WindowType.Lose); FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.Sounds.Die); }
+        if (collision.gameObject.GetComponent<Informator>() != null) { GameSystem.OpenWindow(GameSystem.WindowType.Lose); FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die); }
 
         if (!Player.isBerserk && collision.gameObject.GetComponent<Player>() != null)
         {
@@ -126,7 +126,7 @@ public class StrongEnemy : Person
             }
             else PlayerScr.OverrideDestroy();
             SwipeManager.SetMoveAvailable(true);
-            FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.Sounds.Die);
+            FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
         }
         if (collision.gameObject.GetComponent<Partner>() != null)
         {
@@ -139,7 +139,7 @@ public class StrongEnemy : Person
             }
             else PlayerScr.OverrideDestroy();
             SwipeManager.SetMoveAvailable(true);
-            FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.Sounds.Die);
+            FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
         }
         if (collision.gameObject.GetComponent<Enemy>() != null)
         {
@@ -152,7 +152,7 @@ public class StrongEnemy : Person
             }
             else EnemyScr.OverrideDestroy();
             SwipeManager.SetMoveAvailable(true);
-            FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.Sounds.Die);
+            FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
         }
 
         if (collision.gameObject.GetComponent<Pick>() != null)
@@ -164,8 +164,8 @@ public class StrongEnemy : Person
         {
             QuestObject QuestScr = collision.gameObject.GetComponent<QuestObject>();
             QuestScr.OverrideDestroy();
-            if (!QuestScr.GetComponent<QuestObject>().isEvidence) { GameSystem.OpenWindow(GameSystem.WindowType.Lose); FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.Sounds.Alert); }
-            else { FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.Sounds.WarningSound); }
+            if (!QuestScr.GetComponent<QuestObject>().isEvidence) { GameSystem.OpenWindow(GameSystem.WindowType.Lose); FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Alert); }
+            else { FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.WarningSound); }
         }
     }
 

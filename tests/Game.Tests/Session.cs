@@ -1,0 +1,87 @@
+// One run of the game for a test: a fresh world (the engine and the game's static state), its own
+// PlayerPrefs file, the start's commands, and what it printed.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Session : IDisposable
+{
+    private readonly string prefs = Path.Combine(Path.GetTempPath(), "carrot-test-" + Guid.NewGuid() + ".txt");
+    private readonly StringWriter output = new StringWriter();
+    private readonly TextWriter console = Console.Out;
+    private readonly string lang = Environment.GetEnvironmentVariable("LANG");
+
+    public Session(string language = "en_US.UTF-8")
+    {
+        Environment.SetEnvironmentVariable("LANG", language);
+        Console.SetOut(output);
+        Launch();
+    }
+
+    private void Launch()
+    {
+        ResetStatics(typeof(Player).Assembly);
+        Host.Start(prefs);
+    }
+
+    /// <summary>Quits and starts the game again on the same saved data.</summary>
+    public void Restart()
+    {
+        Host.Quit();
+        Launch();
+    }
+
+    /// <summary>Runs the commands and returns what they printed.</summary>
+    public string Run(params string[] commands)
+    {
+        StringBuilder sb = output.GetStringBuilder();
+        int from = sb.Length;
+        foreach (string command in commands) Host.Run(command);
+        return sb.ToString(from, sb.Length - from);
+    }
+
+    public string Show()
+    {
+        return Run("show");
+    }
+
+    public void Dispose()
+    {
+        Host.Quit();
+        Console.SetOut(console);
+        Environment.SetEnvironmentVariable("LANG", lang);
+        File.Delete(prefs);
+    }
+
+    private static Dictionary<FieldInfo, object> initial;
+
+    /// <summary>Puts every static field of the game back to its value at start (collections fresh).</summary>
+    private static void ResetStatics(Assembly game)
+    {
+        if (initial == null)
+        {
+            initial = new Dictionary<FieldInfo, object>();
+            foreach (Type type in game.GetTypes())
+            {
+                if (type.IsGenericTypeDefinition) continue;
+                RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) initial[f] = f.GetValue(null);
+            }
+        }
+        foreach (KeyValuePair<FieldInfo, object> pair in initial)
+        {
+            object value = pair.Value;
+            if (value is Array array) value = array.Clone();
+            else if (value is ICollection && value.GetType().IsGenericType) value = Activator.CreateInstance(value.GetType(), value);
+            pair.Key.SetValue(null, value);
+        }
+    }
+}
