@@ -82,7 +82,7 @@ public static class Host
     public static void Quit()
     {
         if (Ended) return;
-        Engine.Broadcast("OnApplicationQuit");
+        Engine.Quit();
         Ended = true;
     }
 

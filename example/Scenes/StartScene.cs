@@ -115,7 +115,7 @@ public static class StartScene
         Make.Localized(rewardObject.transform, "Label", "Startscreen.DailyReward");
         Make.Set(reward, "TargetImg", Make.Picture(rewardObject.transform, "Gift", "DailyRewardGift"));
         Make.Set(reward, "timer", Make.Label(rewardObject.transform, "Timer"));
-        GameObject notGrab = Make.Obj("NotGrab", rewardObject.transform, false);
+        GameObject notGrab = Make.Obj("NotGrab", rewardObject.transform);
         Make.Set(reward, "notGrabBtn", notGrab);
         Make.Set(reward, "notGrabTxt", Make.Label(notGrab.transform, "Opened"));
         Make.Set(animations, "DailyRewardAnimator", Make.Animator(rewardObject));
@@ -138,7 +138,8 @@ public static class StartScene
         EnergyWindow window = Make.Window<EnergyWindow>(parent);
         Make.Set(window, "AdButton", window.transform.Find("Yes").GetComponent<Button>());
         Make.Set(window, "AdsIcon", Make.Picture(window.transform, "AdsIcon", "VideoIcon").gameObject);
-        Make.Set(window, "FreeText", Make.Localized(window.transform, "FreeText", "EnergyWindow.Free").gameObject);
+        Make.Localized(window.transform, "Message", "AdsWindow.Energy");
+        Make.Set(window, "FreeText", Make.Localized(window.transform, "FreeText", "Free").gameObject);
         return window;
     }
 

@@ -335,6 +335,14 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in LiveBehaviours()) Send(mb, message, args);
         }
 
+        /// <summary>Quits the application: OnApplicationQuit to every behaviour, then every object goes.</summary>
+        public static void Quit()
+        {
+            Broadcast("OnApplicationQuit");
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed && go.transform.parentTransform == null) DestroyNow(go);
+        }
+
         /// <summary>Runs one frame of 1/60 s.</summary>
         public static void Step()
         {

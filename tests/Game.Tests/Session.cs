@@ -32,9 +32,10 @@ public sealed class Session : IDisposable
     }
 
     /// <summary>Quits and starts the game again on the same saved data.</summary>
-    public void Restart()
+    public void Restart(Action whileClosed = null)
     {
         Host.Quit();
+        whileClosed?.Invoke();
         Launch();
     }
 
