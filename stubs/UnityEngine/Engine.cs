@@ -75,7 +75,7 @@ namespace UnityEngine
         public static int frameCount;
         public static bool quitRequested;
 
-        public const float FrameTime = 1f / 60f;
+        public const double FrameTime = 1.0 / 60.0;
 
         public static void RegisterScene(string name, Action build)
         {
@@ -271,7 +271,7 @@ namespace UnityEngine
         {
             object w = co.waitingFor;
             if (w == null) return co.startFrame < frameCount;
-            if (w is Wait wait) return (wait.realtime ? Time.realtimeSinceStartup : Time.time) >= wait.until;
+            if (w is Wait wait) return (wait.realtime ? Time.realtimeSinceStartup : Time.time) >= wait.until - 1e-4f;
             if (w is Coroutine other) return other.done || other.stopped;
             if (w is AsyncOperation op) return op.isDone;
             return true;
@@ -364,7 +364,7 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.stopped || c.done);
             foreach (PendingInvoke inv in invokes.ToArray())
             {
-                if (inv.at > Time.time || !invokes.Contains(inv)) continue;
+                if (inv.at > Time.time + 1e-4f || !invokes.Contains(inv)) continue;
                 invokes.Remove(inv);
                 if (!inv.owner.destroyed) Send(inv.owner, inv.method);
             }

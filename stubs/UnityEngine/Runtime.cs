@@ -11,6 +11,8 @@ namespace UnityEngine
     public static class Time
     {
         private static float scale = 1;
+        private static double scaledClock;
+        private static double unscaledClock;
         public static float time;
         public static float unscaledTime;
         public static float deltaTime;
@@ -32,18 +34,21 @@ namespace UnityEngine
             get { return Engine.frameCount; }
         }
 
-        internal static void Advance(float frame)
+        internal static void Advance(double frame)
         {
-            unscaledDeltaTime = frame;
-            deltaTime = frame * scale;
-            unscaledTime += frame;
-            time += deltaTime;
+            unscaledDeltaTime = (float)frame;
+            deltaTime = (float)frame * scale;
+            unscaledClock += frame;
+            scaledClock += (double)frame * scale;
+            unscaledTime = (float)unscaledClock;
+            time = (float)scaledClock;
         }
 
         internal static void Reset()
         {
             scale = 1;
             time = unscaledTime = deltaTime = unscaledDeltaTime = 0;
+            scaledClock = unscaledClock = 0;
         }
     }
 

@@ -39,13 +39,16 @@ public sealed class Session : IDisposable
         Launch();
     }
 
-    /// <summary>Runs the commands and returns what they printed.</summary>
+    private int mark;
+
+    /// <summary>Runs the commands and returns what was printed since the last run.</summary>
     public string Run(params string[] commands)
     {
         StringBuilder sb = output.GetStringBuilder();
-        int from = sb.Length;
         foreach (string command in commands) Host.Run(command);
-        return sb.ToString(from, sb.Length - from);
+        string printed = sb.ToString(mark, sb.Length - mark);
+        mark = sb.Length;
+        return printed;
     }
 
     public string Show()
