@@ -110,10 +110,13 @@ public static class StartScene
 
         GameObject rewardObject = Make.Obj("OnClick_GrabReward", canvas);
         Button rewardButton = rewardObject.AddComponent<Button>();
+        rewardButton.interactable = false;
         DailyReward reward = rewardObject.AddComponent<DailyReward>();
         rewardButton.onClick.AddListener(reward.OnClick_GrabReward);
         Make.Localized(rewardObject.transform, "Label", "Startscreen.DailyReward");
-        Make.Set(reward, "TargetImg", Make.Picture(rewardObject.transform, "Gift", "DailyRewardGift"));
+        Image gift = Make.Picture(rewardObject.transform, "Gift", "DailyRewardGift");
+        gift.enabled = false;
+        Make.Set(reward, "TargetImg", gift);
         Make.Set(reward, "timer", Make.Label(rewardObject.transform, "Timer"));
         GameObject notGrab = Make.Obj("NotGrab", rewardObject.transform);
         Make.Set(reward, "notGrabBtn", notGrab);

@@ -59,7 +59,7 @@ public class EnergyAndAdsTests
     }
 
     [Fact]
-    public void ScenesLoadThroughAnInterstitialWhenTheCounterSaysSo()
+    public void ScenesLoadThroughAnInterstitialWhenTheCounterSaysSoAndBannersShowOnlyInShops()
     {
         using (Session game = new Session())
         {
@@ -72,6 +72,10 @@ public class EnergyAndAdsTests
             Assert.Contains("scene Start", run);
             ADS.ShowBack("Map");
             Assert.Contains("scene Map", game.Run("wait 0.1", "show"));
+            LoadSceneOverride.LoadScene("SkinShop");
+            Assert.Contains("[AdMob] banner shown", game.Run("wait 0.1"));
+            LoadSceneOverride.LoadScene("Start");
+            Assert.Contains("[AdMob] banner hidden", game.Run("wait 0.1"));
         }
     }
 

@@ -56,6 +56,7 @@ public class StartScreenTests
             game.Restart();
             run = game.Run("wait 1", "show");
             Assert.Contains("Money: text \"25\"", run);
+            Assert.Contains("OnClick_GrabReward: button off", run);
             Assert.Matches("Opened: 23:59:5[0-7]\"", run);
             game.Restart(() => PlayerPrefs.SetInt(DailyReward.SecondsSaveKey, 2));
             run = game.Run("wait 3", "show");
