@@ -134,15 +134,19 @@ public static class Host
 
     private static void Click(string name)
     {
+        int nth = 0;
+        int space = name.LastIndexOf(' ');
+        if (space > 0 && int.TryParse(name.Substring(space + 1), out nth)) name = name.Substring(0, space);
         List<Button> found = new List<Button>();
         foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>())
         {
             string path = PathOf(b.transform);
             if (b.enabled && (path == name || path.EndsWith("/" + name))) found.Add(b);
         }
+        if (nth > 0 && nth <= found.Count) found = new List<Button> { found[nth - 1] };
         if (found.Count != 1)
         {
-            Console.WriteLine(found.Count == 0 ? "no active button " + name : "several buttons " + name + ": give its parent too");
+            Console.WriteLine(found.Count == 0 ? "no active button " + name : "several buttons " + name + ": give its parent too, or its number");
             return;
         }
         if (!found[0].interactable)

@@ -101,12 +101,7 @@ public static class StartScene
         Make.Set(animations, "PartnerShop", Make.Animator(partnerShop.gameObject));
         Make.Set(animations, "ADS", Make.Animator(tv.gameObject));
 
-        MoneyAndEnergyUI header = Make.Add<MoneyAndEnergyUI>("MoneyAndEnergyUI", canvas);
-        Make.Set(header, "Money", Make.Label(header.transform, "Money"));
-        Make.Set(header, "Energy", Make.Label(header.transform, "Energy"));
-        EnergyUI energyTimer = Make.Add<EnergyUI>("EnergyUI", canvas);
-        Make.Set(energyTimer, "TimeText", Make.Label(energyTimer.transform, "Timer"));
-        Make.Set(energyTimer, "TimerIcon", Make.Picture(energyTimer.transform, "TimerIcon", "EnergyTimer"));
+        MoneyAndEnergy(canvas);
 
         GameObject rewardObject = Make.Obj("OnClick_GrabReward", canvas);
         Button rewardButton = rewardObject.AddComponent<Button>();
@@ -133,6 +128,17 @@ public static class StartScene
         Make.Set(manager, "RateWindow", Make.Window<RateWindow>(canvas, yes: false));
         Make.Set(manager, "EnergyCoffeWindow", EnergyWindow(canvas));
         Make.Set(manager, "Comics", Comics(canvas));
+    }
+
+    /// <summary>Coins and energy with the energy refill countdown.</summary>
+    public static void MoneyAndEnergy(Transform canvas)
+    {
+        MoneyAndEnergyUI header = Make.Add<MoneyAndEnergyUI>("MoneyAndEnergyUI", canvas);
+        Make.Set(header, "Money", Make.Label(header.transform, "Money"));
+        Make.Set(header, "Energy", Make.Label(header.transform, "Energy"));
+        EnergyUI energyTimer = Make.Add<EnergyUI>("EnergyUI", canvas);
+        Make.Set(energyTimer, "TimeText", Make.Label(energyTimer.transform, "Timer"));
+        Make.Set(energyTimer, "TimerIcon", Make.Picture(energyTimer.transform, "TimerIcon", "EnergyTimer"));
     }
 
     /// <summary>The energy window: free in the first session, else the rewarded video.</summary>

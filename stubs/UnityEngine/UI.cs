@@ -73,9 +73,24 @@ namespace UnityEngine.UI
         public bool isOn;
     }
 
+    /// <summary>Scrolls its content sideways: 0 shows the content's left edge, 1 its right edge.</summary>
     public class ScrollRect : Behaviour
     {
-        public float horizontalNormalizedPosition;
+        public RectTransform content;
+        public RectTransform viewport;
+        private float horizontal;
+
+        public float horizontalNormalizedPosition
+        {
+            get { return horizontal; }
+            set
+            {
+                horizontal = value;
+                if (content == null || viewport == null) return;
+                float view = viewport.sizeDelta.x, hidden = Mathf.Max(0, content.sizeDelta.x - view);
+                content.localPosition = new Vector3(-view / 2 - value * hidden, content.localPosition.y, content.localPosition.z);
+            }
+        }
     }
 
     public class GraphicRaycaster : Behaviour

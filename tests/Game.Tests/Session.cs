@@ -39,6 +39,17 @@ public sealed class Session : IDisposable
         Launch();
     }
 
+    /// <summary>Starts again with the comics seen and the saved progress set, then goes to the map.</summary>
+    public string ToMap(Action progress = null)
+    {
+        Restart(() =>
+        {
+            UnityEngine.PlayerPrefs.SetInt("StartscreenManager.Comics.FirstTime", 1);
+            progress?.Invoke();
+        });
+        return Run("click Play", "wait 0.5", "show");
+    }
+
     private int mark;
 
     /// <summary>Runs the commands and returns what was printed since the last run.</summary>

@@ -107,6 +107,7 @@ public class UITaskPanel : MonoBehaviour
     }
 
     private void CallCompleteLine(){
+        StartCoroutine(CompleteLineAppear());
     }
 
     static float Delay = 0.5f;
