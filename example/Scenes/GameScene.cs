@@ -95,6 +95,8 @@ public static class GameScene
         UIMoney money = Make.Add<UIMoney>("UIMoney", canvas);
         Make.Set(money, "Money", Make.Label(money.transform, "Money"));
 
+        GameSystem system = Make.Add<GameSystem>("GameSystem", canvas);
+        Make.Button(canvas, "Back", system.Back);
         LevelTimer timer = Make.Add<LevelTimer>("LevelTimer", canvas);
         GameObject timerPanel = Make.Picture(timer.transform, "TimerPanel", "Timer").gameObject;
         Make.Set(timer, "TimerPanel", timerPanel);
@@ -102,9 +104,6 @@ public static class GameScene
         Make.Set(timer, "TimerAnimator", Make.Animator(timerPanel));
         foreach (int level in TimerLevels)
             timer.TimerInfo.Add(new LevelTimer.TimerForLevel { LevelIndex = level - 1, MaxTime = 30 });
-
-        GameSystem system = Make.Add<GameSystem>("GameSystem", canvas);
-        Make.Button(canvas, "Back", system.Back);
         Boosts boosts = BoostBar(canvas, out List<GameObject> boostButtons);
         Hint hint = Make.Add<Hint>("Hint", canvas);
         GameObject hintWindow = Make.Picture(hint.transform, "HintWindow", "HintPanel", false).gameObject;

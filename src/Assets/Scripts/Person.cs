@@ -401,6 +401,7 @@ public class Person : MonoBehaviour
                         else if (this.gameObject.layer == LayerMask.NameToLayer("Player") && hits[i].collider.gameObject.layer == LayerMask.NameToLayer("Informator")) { HitsList.Remove(hits[i]); }
                         else if (this.gameObject.layer == LayerMask.NameToLayer("Player") && hits[i].collider.gameObject.layer == LayerMask.NameToLayer("Floor")) { HitsList.Remove(hits[i]); }
                         else if (this.gameObject.layer == LayerMask.NameToLayer("Strong Enemy") && hits[i].collider.gameObject.layer == LayerMask.NameToLayer("Floor")) { HitsList.Remove(hits[i]); }
+                        else if (this.gameObject.layer == LayerMask.NameToLayer("Movable Terrain") && hits[i].collider.gameObject.layer == LayerMask.NameToLayer("Floor")) { HitsList.Remove(hits[i]); }
 
                         else { block++; }
                     }
