@@ -50,6 +50,27 @@ public sealed class Session : IDisposable
         return Run("click Play", "wait 0.5", "show");
     }
 
+    /// <summary>Goes from the map into a level (1-based) as a player starts it, and closes its speech.</summary>
+    public string ToLevel(int level, Action progress = null)
+    {
+        int act = (level - 1) / 5, index = (level - 1) % 5;
+        ToMap(() =>
+        {
+            UnityEngine.PlayerPrefs.SetInt("Tasks.ListNumber", act);
+            for (int i = 0; i < index; i++) UnityEngine.PlayerPrefs.SetInt("Tasks." + (act + 1) + ".Complete." + i, 1);
+            progress?.Invoke();
+        });
+        return Run("click Act" + (act + 1) + "/OpenTaskStartWindow", "click StartLevel " + (index + 1), "wait 0.5", "click SpeechPanel/Close", "wait 0.5");
+    }
+
+    /// <summary>Swipes each way in turn, letting the persons slide.</summary>
+    public string Swipes(params string[] directions)
+    {
+        string printed = "";
+        foreach (string direction in directions) printed += Run("swipe " + direction, "wait 3");
+        return printed + Show();
+    }
+
     private int mark;
 
     /// <summary>Runs the commands and returns what was printed since the last run.</summary>
