@@ -120,7 +120,7 @@ public static class GameScene
         Make.Set(complete, "X2Button", Make.Button(complete.transform, "X2", complete.X2));
         Button next = Make.Button(complete.transform, "Next", complete.Next);
         Make.Set(complete, "NextButton", next);
-        Make.Set(complete, "NextText", Make.Localized(next.transform, "Label", "CongratWindow.Next", true).GetComponent<Text>());
+        Make.Set(complete, "NextText", Make.Label(next.transform, "Label", Localizator.GetTextValue("CongratWindow.Next").ToUpper()));
         Make.Button(complete.transform, "Map", complete.Map);
         Make.Button(complete.transform, "Home", complete.Home);
         Make.Set(complete, "Comics", StartScene.Comics(complete.transform, "EndComics", endComic: true, count: 1));

@@ -15,6 +15,7 @@ public class LevelTests
             string run = game.Swipes("right", "up") + game.Run("wait 2", "show");
             Assert.Contains("[sound] Coin", run);
             Assert.Contains("CompleteWindow/Cash: text \"50\"", run);
+            Assert.Contains("[sound] Win", run);
             Assert.True(Tasks.instance.TasksGroup[0][0].Complete);
         }
     }
@@ -27,6 +28,7 @@ public class LevelTests
             game.ToLevel(5);
             string run = game.Swipes("up", "right");
             Assert.Contains("[sound] Die", run);
+            Assert.Contains("[sound] Lose", run);
             Assert.Contains("LoseWindow/Background", run);
         }
     }
