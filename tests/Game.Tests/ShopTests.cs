@@ -88,6 +88,8 @@ public class ShopTests
             Assert.Contains("[IAP] purchase of coins_25 asked: declined", run);
             Assert.Contains("Failed: coins_25", run);
             Assert.Equal(0, CharacterResources.GetMoney());
+            Assert.Contains("AddCoins", game.Run("click onClick_ShowVideo"));
+            Assert.Equal(150, CharacterResources.GetMoney());
             run = game.Run("click PurchaseWindow/No", "click Skin9/Open", "click onClick_YesBuy", "show");
             Assert.Contains("Failed: unique_skin", run);
             Assert.DoesNotContain("Skin9/Chosen", run);
