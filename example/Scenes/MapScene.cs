@@ -55,7 +55,8 @@ public static class MapScene
         Make.Set(header, "Name", Make.Label(header.transform, "Name"));
         Make.Set(header, "Description", Make.Label(header.transform, "Description"));
         GameObject tutorFrame = Make.Picture(header.transform, "TutorFrame", "MapTutorial", false).gameObject;
-        Make.Animator(tutorFrame);
+        tutorFrame.AddComponent<Window>();
+        Make.Animator(tutorFrame).StateEvents["Close"] = ("CloseWindow", 0.3f);
         Make.Localized(tutorFrame.transform, "Text", "Map.Enter");
         Make.Button(tutorFrame.transform, "CloseFrame", header.CloseFrame);
         Make.Set(header, "TutorFrame", tutorFrame);

@@ -20,6 +20,7 @@ public class MapTests
             Assert.Contains("UIHeader/Name: text \"BROCCOLYN\"", map);
             Assert.Contains("UIHeader/Description: text \"Help Carrot to find the Hay-barn\"", map);
             Assert.Contains("UIHeader/TutorFrame: image MapTutorial", map);
+            Assert.DoesNotContain("TutorFrame", game.Run("click CloseFrame", "wait 0.5", "show"));
             Assert.DoesNotContain("TutorFrame", game.Run("click PoliceStateScene", "wait 0.1", "click Play", "wait 0.1", "show"));
         }
     }
