@@ -138,11 +138,6 @@ namespace UnityEngine
             Vector3 n = axis / axis.magnitude;
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
         }
-
-        public Vector3 eulerAngles
-        {
-            get { return new Vector3(0, 0, (float)(2 * Math.Atan2(z, w) * Mathf.Rad2Deg)); }
-        }
     }
 
     public struct Color
@@ -165,11 +160,6 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
-        public static Color red { get { return new Color(1, 0, 0, 1); } }
-        public static Color green { get { return new Color(0, 1, 0, 1); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 
         public static Color Lerp(Color a, Color b, float t)
         {
@@ -199,8 +189,6 @@ namespace UnityEngine
         public float yMin { get { return y; } }
         public float xMax { get { return x + width; } }
         public float yMax { get { return y + height; } }
-        public Vector2 size { get { return new Vector2(width, height); } }
-        public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } }
 
         public bool Contains(Vector2 point)
         {
@@ -223,10 +211,6 @@ namespace UnityEngine
             this.center = center;
             this.size = size;
         }
-
-        public Vector3 extents { get { return size / 2; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
     }
 
     public static class Mathf
@@ -242,16 +226,7 @@ namespace UnityEngine
         public static float Clamp01(float value) { return Clamp(value, 0, 1); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-        public static float Sin(float f) { return (float)Math.Sin(f); }
-        public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-        public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
-        public static int Min(int a, int b) { return a < b ? a : b; }
-        public static int Max(int a, int b) { return a > b ? a : b; }
-        public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
     }
 
     public static class Random

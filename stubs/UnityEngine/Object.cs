@@ -238,11 +238,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-
-        public bool CompareTag(string other)
-        {
-            return tag == other;
-        }
     }
 
     public class Component : Object
@@ -345,11 +340,6 @@ namespace UnityEngine
                 if (c.owner == (object)this && ReferenceEquals(c.root, routine)) c.stopped = true;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.stopped = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in Engine.coroutines)
@@ -366,19 +356,9 @@ namespace UnityEngine
             Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
         }
 
-        public void CancelInvoke(string methodName)
-        {
-            Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
-        }
-
         public bool IsInvoking()
         {
             return Engine.invokes.Exists(i => ReferenceEquals(i.owner, this));
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName);
         }
 
         public static void print(object message)

@@ -14,11 +14,6 @@ namespace UnityEngine
         {
             return new Sprite { name = name, worldSize = new Vector2(width, height) };
         }
-
-        public Bounds bounds
-        {
-            get { return new Bounds(Vector3.zero, worldSize); }
-        }
     }
 
     public class Renderer : Component
@@ -36,7 +31,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
         private Vector2 explicitSize;
         private bool sizeSet;
 
@@ -60,7 +54,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
 
         public static Camera main
         {
@@ -131,19 +124,9 @@ namespace UnityEngine
                 events.Add(new PendingEvent { animator = this, method = e.method, at = Time.unscaledTime + e.length });
         }
 
-        public void Play(string stateName, int layer)
-        {
-            Play(stateName);
-        }
-
         public void SetBool(string name, bool value)
         {
             bools[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            return bools.TryGetValue(name, out bool v) && v;
         }
 
         public void SetTrigger(string name)
@@ -189,7 +172,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
-        public bool mute;
         private float playingUntil = -1;
 
         public bool isPlaying
@@ -203,28 +185,10 @@ namespace UnityEngine
             playingUntil = Time.unscaledTime + clip.length;
             Debug.Log("[sound] " + clip.name);
         }
-
-        public void Stop()
-        {
-            playingUntil = -1;
-        }
-
-        public void Pause()
-        {
-            playingUntil = -1;
-        }
     }
 
     public class ParticleSystem : Component
     {
         public float startLifetime = 5;
-
-        public void Play()
-        {
-        }
-
-        public void Stop()
-        {
-        }
     }
 }

@@ -29,11 +29,6 @@ namespace UnityEngine
             get { return unscaledTime; }
         }
 
-        public static int frameCount
-        {
-            get { return Engine.frameCount; }
-        }
-
         internal static void Advance(double frame)
         {
             unscaledDeltaTime = (float)frame;
@@ -55,9 +50,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Escape = 27,
-        Space = 32,
-        Return = 13
+        Escape = 27
     }
 
     public static class Input
@@ -106,8 +99,7 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         LinuxPlayer = 13,
-        Android = 11,
-        IPhonePlayer = 8
+        Android = 11
     }
 
     public enum NetworkReachability
@@ -171,15 +163,6 @@ namespace UnityEngine
             Console.WriteLine(message);
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine(message);
-        }
-
-        public static void LogError(object message)
-        {
-            Console.WriteLine(message);
-        }
     }
 
     public static class PlayerPrefs
@@ -236,7 +219,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
         public static float GetFloat(string key, float defaultValue = 0) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
         public static void DeleteKey(string key)
         {

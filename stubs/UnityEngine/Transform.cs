@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable<Transform>
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -49,11 +49,6 @@ namespace UnityEngine
             get { return parentTransform == null ? this : parentTransform.root; }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         public void SetParent(Transform newParent)
         {
             SetParent(newParent, true);
@@ -87,21 +82,6 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(Vector3 point)
         {
             return point - position;
-        }
-
-        public Vector3 TransformPoint(Vector3 point)
-        {
-            return point + position;
-        }
-
-        public IEnumerator<Transform> GetEnumerator()
-        {
-            return new List<Transform>(children).GetEnumerator();
-        }
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 

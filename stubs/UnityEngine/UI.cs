@@ -15,11 +15,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray()) call();
@@ -34,13 +29,11 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
@@ -174,8 +167,6 @@ namespace UnityEngine.Networking
     /// <summary>No network here: every request ends at once as a network error and touches no host.</summary>
     public class UnityWebRequest : IDisposable
     {
-        public string url;
-        public string method;
         public UploadHandler uploadHandler;
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
@@ -183,7 +174,7 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Delete(string uri)
         {
-            return new UnityWebRequest { url = uri, method = "DELETE" };
+            return new UnityWebRequest();
         }
 
         public void SetRequestHeader(string name, string value)
