@@ -1,6 +1,5 @@
 // The Game scene: the field (TerrainMatrix with its block and person prefabs), camera and background,
 // the systems that move and judge the level, the tutorial panels, the boost bar and the windows.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -187,9 +186,9 @@ public static class GameScene
         Make.Set(dialogPanel, "PanelAnimator", Panel(dialogPanel.gameObject));
         Make.Button(dialogPanel.transform, "Close", dialogPanel.Close);
         dialogPanel.SpeechList = new List<DialogPanel.Speech>();
-        foreach ((int level, string speaker, int lines) in Dialogs)
-            for (int i = 0; i < lines; i++)
-                dialogPanel.SpeechList.Add(new DialogPanel.Speech { Level = level, Index = i, DescriptionKey = "Dialogs." + (Array.IndexOf(Dialogs, (level, speaker, lines)) + 1) + "." + (i + 1), Picture = Make.Sprite(i % 2 == 0 ? "Carrot.Speaking" : speaker) });
+        for (int d = 0; d < Dialogs.Length; d++)
+            for (int i = 0; i < Dialogs[d].lines; i++)
+                dialogPanel.SpeechList.Add(new DialogPanel.Speech { Level = Dialogs[d].level, Index = i, DescriptionKey = "Dialogs." + (d + 1) + "." + (i + 1), Picture = Make.Sprite(i % 2 == 0 ? "Carrot.Speaking" : Dialogs[d].speaker) });
         Make.Set(speech, "speechPanel", speechPanel);
         Make.Set(speech, "dialogPanel", dialogPanel);
     }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public static class StartScene
 {
-    public static readonly string[] SoundNames = { "Click", "Blast", "Win", "Lose", "Swipe", "Step", "Button", "Coin", "Door", "Die", "Evidence", "Soda", "Ambient1", "Ambient2" };
+    private static readonly string[] SoundNames = { "Click", "Blast", "Win", "Lose", "Swipe", "Step", "Button", "Coin", "Door", "Die", "Evidence", "Soda", "Ambient1", "Ambient2" };
 
     public static void BuildKept()
     {

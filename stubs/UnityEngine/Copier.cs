@@ -95,6 +95,7 @@ namespace UnityEngine
                 return copy;
             }
             if (type.IsValueType && type.Assembly == EngineAssembly) return value;
+            if (type.Assembly == typeof(object).Assembly) return value;
             if (type.IsValueType || type.IsDefined(typeof(SerializableAttribute)) || type.Assembly == EngineAssembly)
             {
                 object copy = type.IsValueType ? Activator.CreateInstance(type) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
