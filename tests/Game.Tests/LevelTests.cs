@@ -12,6 +12,8 @@ public class LevelTests
             Assert.Matches("Carrot\\(Clone\\): sprite Carrot.Skin0[.a-zA-Z]* at \\(-1, -0.5\\)", field);
             Assert.Contains("Grid/Floor(Clone): sprite Exit.Up at (1, 1.5)", field);
             Assert.Contains("Coin(Clone): sprite Coin", field);
+            Assert.Equal(7 / (1080f / 1920f) / 2, Camera.main.orthographicSize, 3);
+            Assert.Equal(7 / 9f, Object.FindObjectOfType<Background>().transform.localScale.x, 3);
             string run = game.Swipes("right", "up") + game.Run("wait 2", "show");
             Assert.Contains("[sound] Coin", run);
             Assert.Contains("CompleteWindow/Cash: text \"50\"", run);

@@ -57,7 +57,7 @@ public class MovableTerrain : Person
     public void CheckForNearPlayer(MovableTerrain Box, MoveDirection dir)
     {
         Player player = Player.instances.Count > 0 ? Player.instances[0].instance : null;
-        if (Box == null || player == null || Box.isMoving || player.CurrentCoordsInMatrix.Equals(Box.LastPusherCoords))
+        if (Box == null || player == null || Box.isMoving)
             return;
 
         Vector2 step = Vector2.up;
@@ -74,7 +74,10 @@ public class MovableTerrain : Person
                 break;
         }
 
-        if ((player.CurrentCoordsInMatrix + step).Equals(Box.CurrentCoordsInMatrix))
+        //Ящик, упёршийся в преграду, толкается снова только после того, как игрок отошёл
+        if (!(player.CurrentCoordsInMatrix + step).Equals(Box.CurrentCoordsInMatrix))
+            Box.LastPusherCoords = new Vector2(-1, -1);
+        else if (!player.CurrentCoordsInMatrix.Equals(Box.LastPusherCoords))
         {
             Box.LastPusherCoords = player.CurrentCoordsInMatrix;
             Box.isMoving = true;
