@@ -186,8 +186,14 @@ public static class Host
             Console.WriteLine("nothing here takes a swipe");
             return;
         }
+        Pointer(start, end, drag);
+    }
+
+    /// <summary>Pointer down at start, a drag to end when there is a drag handler, pointer up at end.</summary>
+    private static void Pointer(Vector2 start, Vector2 end, IDragHandler drag)
+    {
         Handler<IPointerDownHandler>()?.OnPointerDown(new PointerEventData(null) { position = start, pressPosition = start });
-        drag.OnDrag(new PointerEventData(null) { position = end, pressPosition = start });
+        drag?.OnDrag(new PointerEventData(null) { position = end, pressPosition = start });
         Handler<IPointerUpHandler>()?.OnPointerUp(new PointerEventData(null) { position = end, pressPosition = start });
     }
 
@@ -200,8 +206,7 @@ public static class Host
             return;
         }
         Vector2 point = Camera.main.WorldToScreenPoint(matrix.LevelData[x, y].terrainPart.transform.position);
-        Handler<IPointerDownHandler>()?.OnPointerDown(new PointerEventData(null) { position = point, pressPosition = point });
-        Handler<IPointerUpHandler>()?.OnPointerUp(new PointerEventData(null) { position = point, pressPosition = point });
+        Pointer(point, point, null);
     }
 
     private static void Drag(string direction)

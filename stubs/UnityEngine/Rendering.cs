@@ -109,8 +109,6 @@ namespace UnityEngine
         }
 
         internal static readonly List<PendingEvent> events = new List<PendingEvent>();
-        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        private readonly HashSet<string> triggers = new HashSet<string>();
         public string currentState = "";
         /// <summary>Host: state → (method its clip's event calls, clip length in seconds).</summary>
         public Dictionary<string, (string method, float length)> StateEvents = new Dictionary<string, (string, float)>();
@@ -124,20 +122,18 @@ namespace UnityEngine
                 events.Add(new PendingEvent { animator = this, method = e.method, at = Time.unscaledTime + e.length });
         }
 
+        // Without the controllers (art), parameters lead nowhere; only the host's trigger states do.
         public void SetBool(string name, bool value)
         {
-            bools[name] = value;
         }
 
         public void SetTrigger(string name)
         {
-            triggers.Add(name);
             if (TriggerStates.TryGetValue(name, out string state)) Play(state);
         }
 
         public void ResetTrigger(string name)
         {
-            triggers.Remove(name);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
