@@ -15,6 +15,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
+        internal string name;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitingFor;
         internal int startFrame;
@@ -252,9 +253,9 @@ namespace UnityEngine
             invokes.RemoveAll(i => ReferenceEquals(i.owner, c));
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
         {
-            Coroutine co = new Coroutine { owner = owner, root = routine, startFrame = frameCount };
+            Coroutine co = new Coroutine { owner = owner, root = routine, name = name, startFrame = frameCount };
             co.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy)
             {

@@ -331,7 +331,13 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             MethodInfo m = Engine.FindMessage(GetType(), methodName, 0);
-            return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
+            return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine c in Engine.coroutines)
+                if (c.owner == (object)this && c.name == methodName) c.stopped = true;
         }
 
         public void StopCoroutine(IEnumerator routine)

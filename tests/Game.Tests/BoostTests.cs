@@ -31,6 +31,11 @@ public class BoostTests
             game.ToLevel(10, Boosts(0, 0, 1, 0));
             Assert.DoesNotContain("HotDog(Clone)", game.Swipes("left"));
             Assert.Matches("HotDog\\(Clone\\): sprite [.a-zA-Z]+ at \\(1.5, 0.5\\)", game.Run("click UseBoost0", "wait 3", "show"));
+
+            game.ToLevel(5, Boosts(0, 0, 1));
+            game.Swipes("up", "right");
+            Assert.Matches("Carrot\\(Clone\\): sprite [.a-zA-Z0-9]+ at \\(-1.5, 1\\)", game.Run("click Step1/UseBoost0", "wait 3", "show"));
+            Assert.Matches("Carrot\\(Clone\\): sprite [.a-zA-Z0-9]+ at \\(-1.5, -1\\)", game.Swipes("down"));
         }
     }
 

@@ -479,10 +479,10 @@ public class Person : MonoBehaviour
         else return Vector2.zero;
     }
 
-    public virtual void OverrideDestroy() { GetComponent<Collider2D>().enabled = false; StartCoroutine(Death()); }
+    public virtual void OverrideDestroy() { GetComponent<Collider2D>().enabled = false; StartCoroutine("Death"); }
     public virtual void PredictDestroy()
     {
-        DestroyWhenFinishMove = false; GetComponent<Collider2D>().enabled = true; StopCoroutine(Death()); StopCoroutine(DeathVisual());
+        DestroyWhenFinishMove = false; GetComponent<Collider2D>().enabled = true; StopCoroutine("Death"); StopCoroutine("DeathVisual");
         if (PivotAnimator != null) { PivotAnimator.ResetTrigger("ToDie"); PivotAnimator.SetBool("ToDefault", true); PivotAnimator.SetBool("DefaultToUpDown", false); PivotAnimator.SetBool("DefaultToLeft", false); PivotAnimator.SetBool("DefaultToRight", false); }
         if (ChracterSprite != null) ChracterSprite.color = new Color(1f, 1f, 1f, 1f);
     }
@@ -533,7 +533,7 @@ public class Person : MonoBehaviour
 
     private IEnumerator Death()
     {
-        StartCoroutine(DeathVisual());
+        StartCoroutine("DeathVisual");
         while (this.gameObject != null)
         {
 
