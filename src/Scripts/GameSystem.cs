@@ -138,10 +138,10 @@ public class GameSystem : MonoBehaviour
                     }
                 }
 
+                Analytics.SendAnalytics("Игровой процесс", "Уровни", "Уровень " + instance.LevelStructFunction() + " пройден");
                 Tasks.SetComplited(Tasks.ListNumber, TerrainMatrix.CurrentLevel, true);
                 SkinShopManager.FromStartscreen = true;
                 PartnerShopManager.FromStartscreen = false;
-                Analytics.SendAnalytics("Игровой процесс", "Уровни", "Уровень " + instance.LevelStructFunction() + " пройден");
             }
         }
 

@@ -140,12 +140,13 @@ public class AllLevelsTests
             for (int level = 1; level <= 50; level++)
             {
                 game.ToLevel(level, () => PlayerPrefs.SetInt("CharacterResources._Energy", 10));
-                game.Run("click DialogPanel/Close", "click DialogPanel/Close", "wait 0.5");
+                string run = game.Run("click DialogPanel/Close", "click DialogPanel/Close", "wait 0.5");
                 foreach (Person.MoveDirection move in LevelsKeeper.GetLevelStructure(level - 1).TurnsInHintPanel)
-                    game.Run("swipe " + move.ToString().ToLower(), "wait 3");
-                for (int i = 0; i < 6; i++) game.Run("click DialogPanel/Close", "wait 0.5");
-                string run = game.Run("click SpeechPanel/Close", "wait 1", "show");
+                    run += game.Run("swipe " + move.ToString().ToLower(), "wait 3");
+                for (int i = 0; i < 6; i++) run += game.Run("click DialogPanel/Close", "wait 0.5");
+                run += game.Run("click SpeechPanel/Close", "wait 1", "show");
                 Assert.True(run.Contains("CompleteWindow/Background"), "level " + level + " is not won by its hint:\n" + run);
+                Assert.Contains("[Firebase] Игровой процесс: Уровни = Уровень " + level + " пройден\n", run.Replace("\r", ""));
             }
         }
     }
