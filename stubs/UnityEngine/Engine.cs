@@ -163,13 +163,13 @@ namespace UnityEngine
 
         internal static void Send(Component c, string message, params object[] args)
         {
-            if (!(c is MonoBehaviour mb) || c.destroyed) return;
+            if (!(c is Behaviour) || c.destroyed) return;
             MethodInfo m = FindMessage(c.GetType(), message, args.Length);
             if (m == null) return;
             try
             {
                 object result = m.Invoke(c, args.Length == 0 ? null : args);
-                if (result is IEnumerator routine) StartCoroutine(mb, routine);
+                if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
             }
             catch (TargetInvocationException e)
             {

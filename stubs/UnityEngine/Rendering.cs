@@ -168,6 +168,7 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
+        public bool playOnAwake = true;
         private float playingUntil = -1;
 
         public bool isPlaying
@@ -180,6 +181,12 @@ namespace UnityEngine
             if (clip == null) return;
             playingUntil = Time.unscaledTime + clip.length;
             Debug.Log("[sound] " + clip.name);
+        }
+
+        // The engine plays the clip by itself each time the source becomes active.
+        private void OnEnable()
+        {
+            if (playOnAwake) Play();
         }
     }
 

@@ -90,10 +90,12 @@ public class EnergyAndAdsTests
             string run = game.Run("wait 0.1");
             Assert.Contains("[sound] Coin", run);
             Assert.Contains("[sound] Die", run);
+            Assert.Contains("[sound] Theme", run);
             connector.PlaySound(10);
             Assert.DoesNotContain("[sound] Evidence", game.Run("wait 0.1"));
-            game.Run("click Play", "wait 25", "key escape", "wait 0.1");
+            Assert.DoesNotContain("[sound] Theme", game.Run("click Play", "wait 25", "key escape", "wait 0.1"));
             Assert.Single(Object.FindObjectsOfType<Music>());
+            Assert.True(Music.instance.Audio.isPlaying);
             Assert.Single(Object.FindObjectsOfType<Sounds>());
         }
     }
