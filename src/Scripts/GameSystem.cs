@@ -30,7 +30,7 @@ public class GameSystem : MonoBehaviour
 
     private void Start()
     {
-        if (TerrainMatrix.CurrentLevel == 47 && TerrainMatrix.CurrentLevel == 48 && TerrainMatrix.CurrentLevel == 49)
+        if (TerrainMatrix.instance.LevelStructFunction() == 47 || TerrainMatrix.instance.LevelStructFunction() == 48 || TerrainMatrix.instance.LevelStructFunction() == 49)
         {
             isQuest = true;
         }

@@ -126,6 +126,9 @@ public class LevelTests
             string run = game.Swipes("down", "right");
             Assert.DoesNotContain("HotDog(Clone)", run);
             Assert.Contains("CompleteWindow/Background", run);
+            game.ToLevel(49);
+            game.Swipes("down", "left", "down", "right", "up");
+            Assert.Contains("LoseWindow/Background", game.Run("wait 3", "show"));
         }
     }
 }
