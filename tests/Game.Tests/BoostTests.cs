@@ -95,7 +95,10 @@ public class BoostTests
         {
             game.ToLevel(12, Boosts(3, 0, 0, 0, 0, 0, 1));
             Assert.Contains("Grid/Floor(Clone)/Outline: anim Outline", game.Run("click UseBoost4", "wait 0.2", "show"));
-            string run = game.Run("tap 3 1", "wait 2", "show");
+            string run = game.Run("tap 1 3", "wait 2", "show");
+            Assert.Contains("Grid/Floor(Clone)/Outline: anim Outline", run);
+            Assert.Contains("UseBoost4/Icon: image Broccoli.Active", run);
+            run = game.Run("tap 3 1", "wait 2", "show");
             Assert.Matches("Carrot\\(Clone\\): sprite [.a-zA-Z0-9]+ at \\(0.5, -1\\)", run);
             Assert.Contains("UseBoost4/Count: text \"x0\"", run);
         }

@@ -62,12 +62,12 @@ public class SwipeManager : MonoBehaviour,IPointerDownHandler,IDragHandler, IPoi
                     if (screentouch.collider)
                     {
                         TerrainMatrix.LevelDataBlock block = TerrainMatrix.instance.GetBlockInfoFromGameObject(screentouch.collider.gameObject);
-                        ActivateMoveByBoost(false);
-                        Boosts.instance.isActivated = false;
-                        Boosts.instance.SetCount();
-                        FindObjectOfType<SoundConnector>().PlaySound(4);
                         if (TerrainMatrix.instance.GetPlayerNearBlock(block))
                         {
+                            ActivateMoveByBoost(false);
+                            Boosts.instance.isActivated = false;
+                            Boosts.instance.SetCount();
+                            FindObjectOfType<SoundConnector>().PlaySound(4);
                             TurnsChronicles.TurnCounter++;
                             Player.MovePerson(block.terrainPart.transform.position, block.Coordinates, true);
                             Enemy.Invalidate();
@@ -78,10 +78,9 @@ public class SwipeManager : MonoBehaviour,IPointerDownHandler,IDragHandler, IPoi
                             MovableTerrain.Invalidate();
                             QuestObject.Invalidate();
                             LevelTimer.Launch();
+                            MoveByBoost = false;
+                            Boosts.instance.DeactivateAfterUse();
                         }
-
-                        MoveByBoost = false;
-                        Boosts.instance.DeactivateAfterUse();
                     }
                 }
             }
