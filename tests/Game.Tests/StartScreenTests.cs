@@ -58,6 +58,15 @@ public class StartScreenTests
             Assert.Contains("Money: text \"25\"", run);
             Assert.Contains("OnClick_GrabReward: button off", run);
             Assert.Matches("Opened: 23:59:5[0-7]\"", run);
+            game.Run("wait 100", "pause");
+            int seconds = PlayerPrefs.GetInt(DailyReward.SecondsSaveKey);
+            string paused = PlayerPrefs.GetString(DailyReward.DateTimeSaveKey);
+            game.Restart(() =>
+            {
+                PlayerPrefs.SetInt(DailyReward.SecondsSaveKey, seconds);
+                PlayerPrefs.SetString(DailyReward.DateTimeSaveKey, paused);
+            });
+            Assert.Matches("Opened: 23:58:[0-9]{2}\"", game.Show());
             game.Restart(() => PlayerPrefs.SetInt(DailyReward.SecondsSaveKey, 2));
             run = game.Run("wait 3", "show");
             Assert.Contains("OnClick_GrabReward: button on", run);

@@ -142,6 +142,7 @@ public class DailyReward : MonoBehaviour
     {
         if (pause)
         {
+            PlayerPrefs.SetInt(SecondsSaveKey, secondsForOpen);
             SaveDataTime();
         }
         else
