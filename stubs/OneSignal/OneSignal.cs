@@ -75,7 +75,7 @@ public class OneSignal
         Posted.Add(data);
         string text = data.TryGetValue("contents", out object contents) && contents is Dictionary<string, string> c && c.TryGetValue("en", out string en) ? en : "";
         string delay = "";
-        if (data.TryGetValue("send_after", out object after) && DateTime.TryParse(after.ToString(), CultureInfo.CurrentCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out DateTime when))
+        if (data.TryGetValue("send_after", out object after) && DateTime.TryParse(after.ToString(), CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out DateTime when))
             delay = " in " + Math.Round((when - DateTime.UtcNow).TotalSeconds) + " s";
         string id = Guid.NewGuid().ToString();
         Debug.Log("[OneSignal] notification \"" + text + "\"" + delay + ", id " + id);

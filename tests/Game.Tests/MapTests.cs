@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -53,8 +54,11 @@ public class MapTests
         using (Session game = new Session())
         {
             game.ToMap(() => Progress(1, 2));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
             string run = game.Run("click Act1/OpenTaskStartWindow", "click StartLevel 3", "wait 0.1", "show");
-            Assert.Contains("[OneSignal] notification", run);
+            CultureInfo.CurrentCulture = culture;
+            Assert.Matches("\\[OneSignal\\] notification \"[^\"]*\" in (299|300) s", run);
             Assert.Contains("scene Game", run);
             Assert.Equal(2, TerrainMatrix.CurrentLevel);
             Assert.Equal(9, CharacterResources.GetEnergy());

@@ -106,7 +106,7 @@ public class ManagerNotify : MonoBehaviour
                 {
                     UserID
                 };
-            NotificationDict["send_after"] = DateTime.Now.ToUniversalTime().AddSeconds(seconds).ToString("U");
+            NotificationDict["send_after"] = DateTime.Now.ToUniversalTime().AddSeconds(seconds).ToString("u");
             NotificationDict["large_icon"] = "ic_onesignal_large_icon_default";
             NotificationDict["small_icon"] = "ic_stat_onesignal_default";
             NotificationDict["collapse_id"] = "build";
