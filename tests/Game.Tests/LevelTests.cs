@@ -14,6 +14,11 @@ public class LevelTests
             Assert.Contains("Coin(Clone): sprite Coin", field);
             Assert.Equal(7 / (1080f / 1920f) / 2, Camera.main.orthographicSize, 3);
             Assert.Equal(7 / 9f, Object.FindObjectOfType<Background>().transform.localScale.x, 3);
+            CameraScale cameraScale = Object.FindObjectOfType<CameraScale>();
+            cameraScale.BackgroundScaleType = CameraScale.ResizeType.Vertical;
+            Camera.main.transform.position = new Vector3(0, 1, -10);
+            cameraScale.ScaleBackgroundWithCameraSize();
+            Assert.Equal(2 * Camera.main.orthographicSize / 16, Object.FindObjectOfType<Background>().transform.localScale.y, 3);
             string run = game.Swipes("right", "up") + game.Run("wait 2", "show");
             Assert.Contains("[sound] Coin", run);
             Assert.Contains("CompleteWindow/Cash: text \"50\"", run);

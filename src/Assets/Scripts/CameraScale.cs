@@ -57,7 +57,7 @@ public class CameraScale : MonoBehaviour
 
         if (BackgroundScaleType == ResizeType.Vertical)
         {
-            float CameraUpPoint = MainCamera.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
+            float CameraUpPoint = MainCamera.ScreenToWorldPoint(new Vector3(0, Screen.height, 0)).y;
             float CameraDownPoint = MainCamera.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).y;
             float FieldToCameraSize = Mathf.Abs(CameraUpPoint) + Mathf.Abs(CameraDownPoint);
 
