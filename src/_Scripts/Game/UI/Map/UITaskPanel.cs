@@ -123,7 +123,7 @@ public class UITaskPanel : MonoBehaviour
         while(true){
             yield return new WaitForSeconds(0.01f);
             int Count = 0;
-            foreach(var TaskData in Tasks.instance.TasksGroup[(int)Tasks.ListNumber]){
+            foreach(var TaskData in Tasks.instance.TasksGroup[MapOpenSequence.AllSequenceAreOpen == 0 ? Tasks.ListNumber : ListIndex]){
                 if(TaskData.Complete){
                     Count++;
                 }
