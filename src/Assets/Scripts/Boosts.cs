@@ -53,7 +53,7 @@ public class Boosts : MonoBehaviour
     private void Awake()
     {
         instance = this;
-        LoadSkinsData();
+        LoadBoostsData();
         SetCosts();
         Validate();
     }
@@ -341,7 +341,7 @@ public class Boosts : MonoBehaviour
 
     //SAVE & LOAD 
 
-    void SaveSkinsData()
+    void SaveBoostsData()
     {
         int refundIndex = -1;
         if (isActivated)
@@ -365,7 +365,7 @@ public class Boosts : MonoBehaviour
             PlayerPrefs.SetInt("Boosts.Count." + i, savedCount);
         }
     }
-    void LoadSkinsData()
+    void LoadBoostsData()
     {
         for (int i = 0; i < BoostList.Count; i++)
         {
@@ -378,15 +378,15 @@ public class Boosts : MonoBehaviour
     {
         if (pause)
         {
-            SaveSkinsData();
+            SaveBoostsData();
         }
     }
     void OnApplicationQuit()
     {
-        SaveSkinsData();
+        SaveBoostsData();
     }
     void OnDestroy()
     {
-        SaveSkinsData();
+        SaveBoostsData();
     }
 }

@@ -44,7 +44,7 @@ public class ComicsControl : MonoBehaviour
 
         if (IsEndComic)
         {
-            PeckichMethod();
+            LoadMap();
             Destroy(gameObject);
         }
         else if (!IsEndComic && (ComicData.ComicGO != this.ComicData[1].ComicGO))
@@ -55,7 +55,7 @@ public class ComicsControl : MonoBehaviour
         }
         else
         {
-            PeckichMethod();
+            LoadMap();
             Destroy(gameObject);
         }
     }
@@ -65,7 +65,7 @@ public class ComicsControl : MonoBehaviour
     {
         NextPage = true;
     }
-    void PeckichMethod()
+    void LoadMap()
     {
         LoadSceneOverride.LoadScene(ScenesKeeper.instance.Map);
     }

@@ -104,9 +104,9 @@ public class ObjectsHighlight : MonoBehaviour
             case 6:
                 tempObj.HighlightObjects = new System.Collections.Generic.List<GameObject>();
 
-                KillTerrain[] qtys = FindObjectsOfType<KillTerrain>();
+                KillTerrain[] killTerrains = FindObjectsOfType<KillTerrain>();
 
-                foreach (var item in qtys)
+                foreach (var item in killTerrains)
                 {
                     tempObj.Level = 6;
                     tempObj.HighlightObjects.Add(item.gameObject);
