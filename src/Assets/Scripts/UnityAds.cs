@@ -17,8 +17,7 @@ public class UnityAds : MonoBehaviour
         {
             instance = this;
             DontDestroyOnLoad(gameObject);
-            string gameId = null;
-            gameId = "YOUR_UNITY_ADS_GAME_ID";
+            string gameId = "YOUR_UNITY_ADS_GAME_ID";
             if (Advertisement.isSupported)
             {
                 if (!Advertisement.isInitialized)

@@ -15,8 +15,7 @@ public class NISTTime : MonoBehaviour
         }
 
         AndroidJavaClass SystemClock = new AndroidJavaClass("android.os.SystemClock");
-        long resultsa = SystemClock.CallStatic<long>("elapsedRealtime");
-        return resultsa;
+        return SystemClock.CallStatic<long>("elapsedRealtime");
     }
     public static DateTime GetNISTDate()
     {

@@ -112,7 +112,7 @@ public class HelpArrow_v2 : MonoBehaviour
         float speed = 3f;
         if(Target != null)
         {
-            Vector2 objPosition = (Vector2)targetContentRect.transform.InverseTransformPoint(Target.transform.position);
+            Vector2 objPosition = targetContentRect.transform.InverseTransformPoint(Target.transform.position);
             float targetValue = objPosition.x / targetContentRect.sizeDelta.x;
 
             while(Mathf.Abs(Scroll.horizontalNormalizedPosition-targetValue) > 0.01f)

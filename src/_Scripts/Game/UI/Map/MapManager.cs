@@ -26,7 +26,7 @@ public class MapManager : MonoBehaviour
 		instance = this;
 
 		if(SkinShopManager.FromStartscreen && !PartnerShopManager.FromStartscreen && MapOpenSequence.AllSequenceAreOpen == 0){
-			OpenTaskStartWindow((int)Tasks.ListNumber);
+			OpenTaskStartWindow(Tasks.ListNumber);
 		}
 
 		SkinShopManager.FromStartscreen = false;

@@ -50,9 +50,9 @@ public class UIHeader : MonoBehaviour
     private void OnEnable() 
     {
         if(Tasks.ListNumber >= 0 && Tasks.ListNumber < LocationsList.Count){
-            Icon.sprite = LocationsList[(int)Tasks.ListNumber].Icon;
-            Name.text = Localizator.GetTextValue(LocationsList[(int)Tasks.ListNumber].Name).ToUpper();
-            Description.text = Localizator.GetTextValue(LocationsList[(int)Tasks.ListNumber].Description);
+            Icon.sprite = LocationsList[Tasks.ListNumber].Icon;
+            Name.text = Localizator.GetTextValue(LocationsList[Tasks.ListNumber].Name).ToUpper();
+            Description.text = Localizator.GetTextValue(LocationsList[Tasks.ListNumber].Description);
         }
     }
 
