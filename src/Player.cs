@@ -179,7 +179,7 @@ public class Player : Person
                     finalInf.OverrideDestroy();
                 }
                 SwipeManager.SetMoveAvailable(true);
-                FindObjectOfType<SoundConnector>().PlaySound(9);
+                FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
                 GameSystem.OpenWindow(GameSystem.WindowType.Win);
             }
             else
@@ -207,7 +207,7 @@ public class Player : Person
                     enemy.OverrideDestroy();
                 }
                 SwipeManager.SetMoveAvailable(true);
-                FindObjectOfType<SoundConnector>().PlaySound(9);
+                FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
             }
             if (collision.gameObject.GetComponent<StrongEnemy>() != null)
             {
@@ -226,7 +226,7 @@ public class Player : Person
                     enemy.OverrideDestroy();
                 }
                 SwipeManager.SetMoveAvailable(true);
-                FindObjectOfType<SoundConnector>().PlaySound(9);
+                FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
             }
         }
 
@@ -248,7 +248,7 @@ public class Player : Person
             }
             SwipeManager.SetMoveAvailable(true);
             SuperSkin = false;
-            FindObjectOfType<SoundConnector>().PlaySound(9);
+            FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
         }
 
         if (collision.gameObject.GetComponent<Pick>() != null)
@@ -264,12 +264,12 @@ public class Player : Person
             {
                 isBerserk = true;
                 GetComponent<PersonsSpriteSetter>().TurnToHULK();
-                FindObjectOfType<SoundConnector>().PlaySound(11);
+                FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Alert);
             }
             else
             {
                 EvidenceMode.WasEvidenceCollected();
-                FindObjectOfType<SoundConnector>().PlaySound(10);
+                FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.WarningSound);
             }
             collision.gameObject.GetComponent<QuestObject>().OverrideDestroy();
         }

@@ -112,7 +112,7 @@ public class GameSystem : MonoBehaviour
             }
         }
 
-        if((int)Type == 0)
+        if(Type == WindowType.Win)
         {
             if(TerrainMatrix.CurrentLevel < Tasks.instance.TasksGroup[Tasks.ListNumber].Count)
             {

@@ -281,10 +281,10 @@ public class Informator :  Person
             if (!collision.gameObject.GetComponent<QuestObject>().isEvidence)
             {
                 GameSystem.OpenWindow(GameSystem.WindowType.Lose);
-                GameObject.FindObjectOfType<SoundConnector>().PlaySound(11);
+                GameObject.FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Alert);
             }
             else
-                GameObject.FindObjectOfType<SoundConnector>().PlaySound(10);
+                GameObject.FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.WarningSound);
             collision.gameObject.GetComponent<QuestObject>().OverrideDestroy();
         }
     }

@@ -148,7 +148,7 @@ public class Partner : Person
                 EnemyComponent.OverrideDestroy();
             }
             SwipeManager.SetMoveAvailable(true);
-            GameObject.FindObjectOfType<SoundConnector>().PlaySound(9);
+            GameObject.FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
         }
 
         if (collision.gameObject.GetComponent<QuestObject>() != null)
@@ -156,12 +156,12 @@ public class Partner : Person
             if(!collision.gameObject.GetComponent<QuestObject>().isEvidence)
             {
                 GameSystem.OpenWindow(GameSystem.WindowType.Lose);
-                GameObject.FindObjectOfType<SoundConnector>().PlaySound(11);
+                GameObject.FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Alert);
             }
             else
             {
                 EvidenceMode.WasEvidenceCollected();
-                GameObject.FindObjectOfType<SoundConnector>().PlaySound(10);
+                GameObject.FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.WarningSound);
             }
             collision.gameObject.GetComponent<QuestObject>().OverrideDestroy();
         }

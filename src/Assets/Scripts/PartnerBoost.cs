@@ -23,7 +23,7 @@ public class PartnerBoost : MonoBehaviour
     private void Start()
     {
         instance = this;
-        if ((int)CurrentType == 0 || (TerrainMatrix.instance.GetPositionFromLevelStruct(2).Length) == 0)
+        if (CurrentType == Partners.Czukini || (TerrainMatrix.instance.GetPositionFromLevelStruct(2).Length) == 0)
         {
             for (int i = 0; i < instance.PartnerBoostButton.Length; i++)
             {

@@ -139,7 +139,7 @@ public class Enemy : Person
             {
                 //Lose
                 GameSystem.OpenWindow(GameSystem.WindowType.Lose);
-                FindObjectOfType<SoundConnector>().PlaySound(9);
+                FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
             }
 
         if (Player.isBerserk == false && collision.gameObject.GetComponent<Player>() != null && !Player.SuperSkin)
@@ -159,7 +159,7 @@ public class Enemy : Person
                 playerInstance.OverrideDestroy();
             }
             SwipeManager.SetMoveAvailable(true);
-            FindObjectOfType<SoundConnector>().PlaySound(9);
+            FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Die);
         }
 
         if (collision.gameObject.GetComponent<Pick>() != null)
@@ -173,11 +173,11 @@ public class Enemy : Person
             {
                 //Lose
                 GameSystem.OpenWindow(GameSystem.WindowType.Lose);
-                FindObjectOfType<SoundConnector>().PlaySound(11);
+                FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.Alert);
             }
             else
             {
-                FindObjectOfType<SoundConnector>().PlaySound(10);
+                FindObjectOfType<SoundConnector>().PlaySound((int)SoundConnector.SoundKeys.WarningSound);
             }
             collision.gameObject.GetComponent<QuestObject>().OverrideDestroy();
         }
