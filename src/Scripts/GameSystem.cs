@@ -260,16 +260,16 @@ public class GameSystem : MonoBehaviour
 
     public int LevelStructFunction()
     {
-        int State = 0;
+        int Sum = 0;
 
         for (int i = 0; i < Tasks.ListNumber; i++)
         {
-            State += Tasks.instance.TasksGroup[i].Count;
+            Sum += Tasks.instance.TasksGroup[i].Count;
         }
 
-        State += TerrainMatrix.CurrentLevel + 1;
+        Sum += TerrainMatrix.CurrentLevel + 1;
 
-        return State;
+        return Sum;
     }
 
     public void Back()

@@ -611,9 +611,9 @@ namespace _BubbleSort
 
         public static void Swap(ref GameObject FirstArg, ref GameObject SecondArg) // меняем местами
         {
-            var count = FirstArg;
+            var temp = FirstArg;
             FirstArg = SecondArg;
-            SecondArg = count;
+            SecondArg = temp;
         }
     }
 }
