@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,10 @@ public class EnergyAndAdsTests
             for (int i = 0; i < 3; i++) Energy.AddRemainTime();
             game.Run("pause");
             game.Restart(() => PlayerPrefs.SetString("ParametrsForSave.Energy", System.DateTime.Now.AddSeconds(-610).ToString()));
+            Assert.Contains("Energy: text \"9\"", game.Show());
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
+            game.Restart(() => CultureInfo.CurrentCulture = culture);
             Assert.Contains("Energy: text \"9\"", game.Show());
         }
     }

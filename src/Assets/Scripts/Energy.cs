@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -103,7 +104,7 @@ public class Energy : MonoBehaviour
     }
     public static void SaveOutDate()
     {
-        var timeAsString = NISTTime.GetNISTDate().ToString(); //Save date
+        var timeAsString = NISTTime.GetNISTDate().ToString(CultureInfo.InvariantCulture); //Save date
         PlayerPrefs.SetString("ParametrsForSave." + ParametrsForSave.Energy, timeAsString);
         CharacterResources.SaveAllState();
     }
@@ -122,7 +123,8 @@ public class Energy : MonoBehaviour
         if (!outDateValue.Equals(string.Empty))
         {
             DateTime savedTime;
-            DateTime.TryParse(outDateValue, out savedTime); //Load date
+            if (!DateTime.TryParse(outDateValue, CultureInfo.InvariantCulture, DateTimeStyles.None, out savedTime)) //Load date
+                savedTime = NISTTime.GetNISTDate();
 
  
 
