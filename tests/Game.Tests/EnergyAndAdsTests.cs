@@ -92,6 +92,8 @@ public class EnergyAndAdsTests
             SoundConnector connector = new GameObject("Connector").AddComponent<SoundConnector>();
             connector.PlaySound(7);
             connector.PlaySound(9);
+            Assert.Equal(0.7f, Sounds.instance.Audio.volume);
+            Assert.Equal(1f, Sounds.instance.SecondaryAudio.volume);
             string run = game.Run("wait 0.1");
             Assert.Contains("[sound] Coin", run);
             Assert.Contains("[sound] Die", run);

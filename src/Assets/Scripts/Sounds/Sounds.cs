@@ -36,32 +36,26 @@ public class Sounds : MonoBehaviour
                 if (index == 4)
                 {
                     Audio.volume = 0.25f;
-                    SecondaryAudio.volume = 0.25f;
                 }
                 if (index == 6)
                 {
                     Audio.volume = 0.1f;
-                    SecondaryAudio.volume = 0.1f;
                 }
                 if (index == 5)
                 {
                     Audio.volume = 0.15f;
-                    SecondaryAudio.volume = 0.15f;
                 }
                 if (index == 7)
                 {
                     Audio.volume = 0.7f;
-                    SecondaryAudio.volume = 0.7f;
                 }
                 if (index == 12)
                 {
                     Audio.volume = 0.05f;
-                    SecondaryAudio.volume = 0.05f;
                 }
                 if (index == 13)
                 {
                     Audio.volume = 0.05f;
-                    SecondaryAudio.volume = 0.05f;
                 }
                 Audio.Play();
             }
@@ -73,32 +67,26 @@ public class Sounds : MonoBehaviour
 
                 if (index == 4)
                 {
-                    Audio.volume = 0.25f;
                     SecondaryAudio.volume = 0.25f;
                 }
-                if (index == 5)
+                if (index == 6)
                 {
-                    Audio.volume = 0.1f;
                     SecondaryAudio.volume = 0.1f;
                 }
                 if (index == 7)
                 {
-                    Audio.volume = 0.7f;
                     SecondaryAudio.volume = 0.7f;
                 }
-                if (index == 9)
+                if (index == 5)
                 {
-                    Audio.volume = 0.15f;
                     SecondaryAudio.volume = 0.15f;
                 }
                 if (index == 12)
                 {
-                    Audio.volume = 0.05f;
                     SecondaryAudio.volume = 0.05f;
                 }
                 if (index == 13)
                 {
-                    Audio.volume = 0.05f;
                     SecondaryAudio.volume = 0.05f;
                 }
                 SecondaryAudio.Play();
