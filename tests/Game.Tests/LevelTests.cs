@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class LevelTests
@@ -19,7 +20,11 @@ public class LevelTests
             Camera.main.transform.position = new Vector3(0, 1, -10);
             cameraScale.ScaleBackgroundWithCameraSize();
             Assert.Equal(2 * Camera.main.orthographicSize / 16, Object.FindObjectOfType<Background>().transform.localScale.y, 3);
-            string run = game.Swipes("right", "up") + game.Run("wait 2", "show");
+            string run = game.Run("swipe right");
+            SwipeManager.instance.OnPointerDown(new PointerEventData(null) { position = new Vector2(1000, 960) });
+            run += game.Run("wait 3");
+            SwipeManager.instance.OnDrag(new PointerEventData(null) { position = new Vector2(1000, 1260) });
+            run += game.Run("wait 5", "show");
             Assert.Contains("[sound] Coin", run);
             Assert.Contains("CompleteWindow/Cash: text \"50\"", run);
             Assert.Contains("[sound] Win", run);

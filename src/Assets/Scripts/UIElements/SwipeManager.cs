@@ -21,10 +21,7 @@ public class SwipeManager : MonoBehaviour,IPointerDownHandler,IDragHandler, IPoi
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (MoveAvailable)
-        {
-            StartPoint = eventData.position;
-        }
+        StartPoint = eventData.position;
 
         Vector2 mouseposition = Camera.main.ScreenToWorldPoint(eventData.position);
         RaycastHit2D screentouch = Physics2D.Raycast(mouseposition, Vector2.zero, 0);
