@@ -116,6 +116,8 @@ public class MapTests
             Assert.Contains("Name: text \"Level 6\"", bar);
             Assert.Contains("Name: text \"Level 25\"", bar);
             Assert.DoesNotContain("Name: text \"Level 1\"", bar);
+            Assert.DoesNotContain("CompleteLine: image CompleteLine\n", bar);
+            Assert.DoesNotContain("CompleteLine: image CompleteLine fill", game.Run("wait 7", "show"));
             Assert.DoesNotContain("CongratWindow", game.ToMap());
         }
     }

@@ -64,7 +64,7 @@ public class UITaskPanel : MonoBehaviour
                 }
                 else{
                     Invoke("CallCompleteLine", Delay);
-                    Delay+=Delay;
+                    Delay+=0.5f;
                     PlayerPrefs.SetInt(KeyPart+Tasks.ListNumber+"."+TaskIndex, 1);
                 }
             }
@@ -83,13 +83,13 @@ public class UITaskPanel : MonoBehaviour
         else{
             if(Tasks.instance.TasksGroup[List][TaskIndex].Complete){
                 ButtonStartText.text = Localizator.GetTextValue("Map.Again");
-                if(PlayerPrefs.GetInt(KeyPart+Tasks.ListNumber+"."+TaskIndex, 0) == 1 ){
+                if(PlayerPrefs.GetInt(KeyPart+List+"."+TaskIndex, 0) == 1 ){
                     CompleteLine.fillAmount = 1;
                 }
                 else{
                     Invoke("CallCompleteLine", Delay);
-                    Delay+=Delay;
-                    PlayerPrefs.SetInt(KeyPart+Tasks.ListNumber+"."+TaskIndex, 1);
+                    Delay+=0.5f;
+                    PlayerPrefs.SetInt(KeyPart+List+"."+TaskIndex, 1);
                 }
             }
             else{
