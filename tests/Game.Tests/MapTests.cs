@@ -59,6 +59,7 @@ public class MapTests
             string run = game.Run("click Act1/OpenTaskStartWindow", "click StartLevel 3", "wait 0.1", "show");
             CultureInfo.CurrentCulture = culture;
             Assert.Matches("\\[OneSignal\\] notification \"[^\"]*\" in (299|300) s", run);
+            Assert.Contains("was not cancelled", run);
             Assert.Contains("scene Game", run);
             Assert.Equal(2, TerrainMatrix.CurrentLevel);
             Assert.Equal(9, CharacterResources.GetEnergy());

@@ -73,6 +73,7 @@ public class ManagerNotify : MonoBehaviour
 
             if (www.isNetworkError || www.isHttpError)
             {
+                Debug.Log("Notification " + notificationId + " was not cancelled: " + www.error);
             }
         }
     }
