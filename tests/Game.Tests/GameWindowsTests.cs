@@ -112,9 +112,11 @@ public class GameWindowsTests
             Transform pit = System.Array.Find(Object.FindObjectsOfType<KillTerrain>(), k => true).transform;
             game.Run("wait 0.5");
             Assert.True(pit.localScale.x > 1, "the pit pulses while the speech is read");
+            Assert.Equal(1, pit.localScale.z);
             game.Run("click SpeechPanel/Close", "wait 0.5");
             Assert.Equal(1, Time.timeScale);
             Assert.Equal(1, pit.localScale.x);
+            Assert.Equal(1, pit.localScale.z);
             run = game.Swipes("down");
             Assert.Contains("[sound] Swipe", run);
         }

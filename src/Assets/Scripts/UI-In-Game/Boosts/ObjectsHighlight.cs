@@ -26,7 +26,7 @@ public class ObjectsHighlight : MonoBehaviour
 
     private int indexer;
 
-    private Vector2[] OriginalScales;
+    private Vector3[] OriginalScales;
 
     private bool AnimationsLaunched;
 
@@ -297,7 +297,7 @@ public class ObjectsHighlight : MonoBehaviour
     {
         if (ObjectList.HighlightObjects != null)
         {
-            OriginalScales = new Vector2[ObjectList.HighlightObjects.Count];
+            OriginalScales = new Vector3[ObjectList.HighlightObjects.Count];
 
             foreach (var item in ObjectList.HighlightObjects)
             {
@@ -379,11 +379,11 @@ public class ObjectsHighlight : MonoBehaviour
 
             if (Obj.GetComponent<RectTransform>() != null)
             {
-                Obj.GetComponent<RectTransform>().localScale = new Vector2(ScaleVariableX, ScaleVariableY);
+                Obj.GetComponent<RectTransform>().localScale = new Vector3(ScaleVariableX, ScaleVariableY, Obj.transform.localScale.z);
             }
             else
             {
-                Obj.transform.localScale = new Vector2(ScaleVariableX, ScaleVariableY);
+                Obj.transform.localScale = new Vector3(ScaleVariableX, ScaleVariableY, Obj.transform.localScale.z);
             }
         }
     }
