@@ -138,6 +138,7 @@ public class PurchaseProcess : MonoBehaviour
                         SkinShopManager.BuySuperSkin();
                         CharacterResources.SetEndless();
                         PlayerPrefs.SetInt(NotShowADS, 1);
+                        ADS.HideBanner();
                         break;
 
                     default:

@@ -116,6 +116,9 @@ public class ShopTests
             Assert.Contains("onClick_BuyItem0: button off", run);
             Assert.Contains("onClick_BuyItem4: button on", run);
             Assert.DoesNotContain("banner shown", run);
+            game.Restart(() => PlayerPrefs.DeleteKey(PurchaseProcess.NotShowADS));
+            UnityPurchasing.MarkBoughtForTest("unique_skin");
+            Assert.Matches("banner shown(.|\\n)*banner hidden", game.Run("click SkinShop", "wait 0.5"));
         }
     }
 }
