@@ -74,7 +74,7 @@ public class SpeechPanel : MonoBehaviour {
         }
 
         if (value) {
-            if (CurrentIndex >= SpeechList.Count) {
+            if (CurrentIndex < SpeechList.Count) {
                 CallTutorialFrame (CurrentIndex);
             } else {
                 PanelAnimator.Play (CloseAnimationKey);
@@ -99,11 +99,11 @@ public class SpeechPanel : MonoBehaviour {
     }
 
     private void SaveLastFrame (int Index) {
-        PlayerPrefs.SetInt (SaveKey + Index, Index);
+        PlayerPrefs.SetInt (SaveKey, Index);
     }
 
     private void LoadLastFrame () {
-        CurrentIndex = PlayerPrefs.GetInt (SaveKey + CurrentIndex, 0);
+        CurrentIndex = PlayerPrefs.GetInt (SaveKey, 0);
         if (CurrentIndex > 0) {
             CurrentIndex--;
         }

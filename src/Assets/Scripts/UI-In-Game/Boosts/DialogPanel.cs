@@ -112,7 +112,7 @@ public class DialogPanel : MonoBehaviour
 
         if (IsTutorialLoaded)
         {
-            if (CurrentIndex >= SpeechList.Count)
+            if (CurrentIndex < SpeechList.Count)
             {
                 CallTutorialFrame(CurrentIndex, Level, true);
             }
@@ -141,12 +141,12 @@ public class DialogPanel : MonoBehaviour
 
     private void SaveLastFrame(int Index)
     {
-        PlayerPrefs.SetInt(SaveKey + Index, Index);
+        PlayerPrefs.SetInt(SaveKey, Index);
     }
 
     private void LoadLastFrame()
     {
-        CurrentIndex = PlayerPrefs.GetInt(SaveKey + CurrentIndex, 0);
+        CurrentIndex = PlayerPrefs.GetInt(SaveKey, 0);
 
         if (CurrentIndex > 0)
         {
