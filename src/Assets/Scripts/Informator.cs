@@ -134,13 +134,15 @@ public class Informator :  Person
                         bool exit = false;
                         foreach (var level in item.instance.StunLevels)
                         {
-                            if (level == TerrainMatrix.CurrentLevel)
+                            if (level == TerrainMatrix.instance.LevelStructFunction())
                             {
                                 exit = true;
                             }
                         }
                         if(!exit)
                             item.instance.StartCoroutine(item.instance.MoveToCoord(Point, PointInMatrix, false));
+                        else
+                            item.instance.isMoving = false;
                         
                     }
                 }
