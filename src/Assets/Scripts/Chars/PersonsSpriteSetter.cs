@@ -75,5 +75,6 @@ public class PersonsSpriteSetter : MonoBehaviour
     {
         SkinIndex = OriginalSkinIndex;
         Explosion.Play("Explsion");
+        Setted = false;
     }
 }
